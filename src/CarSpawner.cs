@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using UnityEngine.SocialPlatforms;
 using UnityEngine.Advertisements;
 
 /// <summary>
@@ -111,7 +110,7 @@ public class CarSpawner : MonoBehaviour { //CRIA OS CARROS
 		{
 		    Destroy(car);
 		}
-		StopCoroutine("CarPositions");
+		StopCoroutine("CarPosition");
 		velocidade = 0;
 		dificuldadeActual = 0;
 		startGame = false;
