@@ -60,9 +60,8 @@ public class CarSpawner : MonoBehaviour { //CRIA OS CARROS
         tempo -= dificuldadeActual;
         velocidade += dificuldadeActual;
 
-        // Read literally, this holds whenever level 2 is reached or level 3 is not yet reached. So
-        // at 200 points the smallest step replaces the level-2 step.
-        if(nivel2 || !nivel3) {
+        // Once level 2 is reached and level 3 is not, 200 points swap in the smallest step.
+        if(nivel2 && !nivel3) {
             if (score.pontos >= 200) {
                 dificuldadeActual = dificuldade3;
                 nivel3 = true;
@@ -81,8 +80,8 @@ public class CarSpawner : MonoBehaviour { //CRIA OS CARROS
 	}
 
 	/// <summary>
-	/// Also called from Retry. It resets speed, spawn interval, score and step, and shows both
-	/// player cars again.
+	/// Also called from Retry. It resets speed, spawn interval, score, step and levels, and shows
+	/// both player cars again.
 	/// </summary>
 	public void ComecaJogo() {
 		primeiraVez = false;
@@ -91,6 +90,7 @@ public class CarSpawner : MonoBehaviour { //CRIA OS CARROS
 		StartCoroutine(CarPosition());
 		StartCoroutine(LinePosition());
 		dificuldadeActual = dificuldade1;
+		nivel2 = nivel3 = false;
 		velocidade = 0.3f;
 		score.pontos = 0;
 		tempo = 1f;

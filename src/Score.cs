@@ -72,8 +72,8 @@ public class Score : MonoBehaviour {
         }
 
         if(isStarting) {
-            // Counts down from 5 and stops just below zero.
-            if(myTimer >= 0){
+            // Counts down from 5, once a frame on the repaint pass, and stops just below zero.
+            if(myTimer >= 0 && Event.current.type == EventType.Repaint){
                 myTimer -= Time.deltaTime;
             }
 

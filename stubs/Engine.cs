@@ -223,6 +223,14 @@ namespace UnityEngine {
 		public int fontSize;
 	}
 
+	public enum EventType { Repaint }
+
+	/// <summary>The GUI event being handled: OnGUI runs once a frame here, for the repaint.</summary>
+	public class Event {
+		public static Event current = new Event();
+		public EventType type = EventType.Repaint;
+	}
+
 	public static class Time {
 		public static float timeScale = 1f;
 		public static float deltaTime { get; internal set; }

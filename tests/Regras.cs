@@ -5,8 +5,8 @@ using Xunit;
 public class Regras : Partida {
 
 	[Fact]
-	public void The_difficulty_step_shrinks_at_100_and_again_at_200_points() {
-		Comecar(DoisPares);
+	public void The_difficulty_step_shrinks_at_100_and_again_at_200_points_in_every_run_and_holds_while_paused() {
+		Comecar(ChoqueSemAnuncio);
 		Pontuacao.pontos = 100;
 		Engine.Frame();
 		Assert.Equal(0.000025f, Spawner.dificuldadeActual);
@@ -16,6 +16,17 @@ public class Regras : Partida {
 		float velocidade = Spawner.velocidade;
 		Engine.Frame();
 		Assert.Equal(velocidade + 0.00001f, Spawner.velocidade);
+
+		Carregar("pausa");
+		Engine.Run(1f);
+		Assert.Equal(0, Spawner.velocidade);
+		Assert.Equal(0, Spawner.dificuldadeActual);
+		Carregar("continuar");
+		Engine.Run(4.5f);
+		Carregar("Retry");
+		Pontuacao.pontos = 100;
+		Engine.Frame();
+		Assert.Equal(0.000025f, Spawner.dificuldadeActual);
 	}
 
 	[Fact]
