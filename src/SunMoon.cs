@@ -22,14 +22,14 @@ public class SunMoon : MonoBehaviour {
 
 
     
-    private Vector3 posicaoIncial = new Vector3(-0.2f, 30, 25);
+    private Vector3 posicaoInicial = new Vector3(-0.2f, 30, 25);
 
     private bool dia = true;
     
 	// Use this for initialization
 	void Awake () {
         rend = GetComponent<Renderer>();
-        posicaoActual = posicaoIncial;
+        posicaoActual = posicaoInicial;
 		
         if(gameObject.name == "Fundo") {
             fundo = true;
