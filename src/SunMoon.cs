@@ -71,7 +71,7 @@ public class SunMoon : MonoBehaviour {
             // Descends 0.03 per frame, so 60 units takes 2000 frames. At the bottom it resets to
             // the top and switches between white and the sun color.
             if(posicaoActual.y <= -30) {
-                posicaoActual = new Vector3(-0.2f, 30, 25);
+                posicaoActual = posicaoInicial;
                 if(dia) {
                     gameObject.GetComponent<Renderer>().material.color = Color.white;
                     dia = false;
