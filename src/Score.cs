@@ -27,8 +27,8 @@ public class Score : MonoBehaviour {
 
 	private float width, height;
 
-    public float variavel1;
-    public float variavel2;
+    public float dificuldadeGuardada;
+    public float velocidadeGuardada;
     public PlayerMoving playerMoving;
     public PlayerMoving playerMoving2;
     public SunMoon sunMoon;
@@ -143,15 +143,15 @@ public class Score : MonoBehaviour {
     public void Pause (bool Pausado) {
         if(!Pausado) {
             Time.timeScale = 1;
-            carSpawner.dificuldadeActual = variavel1;
-            carSpawner.velocidade = variavel2;
+            carSpawner.dificuldadeActual = dificuldadeGuardada;
+            carSpawner.velocidade = velocidadeGuardada;
             playerMoving.enabled = true;
             playerMoving2.enabled = true;
             sunMoon.enabled = true;
             whilePaused = false;
         } else {
-            variavel1 = carSpawner.dificuldadeActual;
-            variavel2 = carSpawner.velocidade;
+            dificuldadeGuardada = carSpawner.dificuldadeActual;
+            velocidadeGuardada = carSpawner.velocidade;
             carSpawner.dificuldadeActual = 0;
             carSpawner.velocidade = 0;
             Time.timeScale = 0;
