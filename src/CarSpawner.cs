@@ -115,8 +115,7 @@ public class CarSpawner : MonoBehaviour { //CRIA OS CARROS
 		dificuldadeActual = 0;
 		startGame = false;
 		gameObject.SetActive(false);
-		int myInt = Random.Range(0, 100);
-		if(myInt <= 30 && Advertisement.isReady()) {
+		if(Random.Range(0, 100) <= 30 && Advertisement.isReady()) {
 			ShowOptions options = new ShowOptions();
      		options.pause = true;
      		options.resultCallback = ShowResult => {
