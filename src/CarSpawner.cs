@@ -118,8 +118,8 @@ public class CarSpawner : MonoBehaviour { //CRIA OS CARROS
 		if(Random.Range(0, 100) <= 30 && Advertisement.isReady()) {
 			ShowOptions options = new ShowOptions();
      		options.pause = true;
-     		options.resultCallback = ShowResult => {
-         	Debug.Log(ShowResult.ToString());
+     		options.resultCallback = resultado => {
+         	Debug.Log(resultado.ToString());
      		};
 			Advertisement.Show(null, options);
 		}
