@@ -105,8 +105,7 @@ public class CarSpawner : MonoBehaviour { //CRIA OS CARROS
 	/// </summary>
 	public void TerminaJogo() {
 		endGame = true;
-		GameObject[] carros = GameObject.FindGameObjectsWithTag("Carros");
-		foreach(var car in carros)
+		foreach(var car in GameObject.FindGameObjectsWithTag("Carros"))
 		{
 		    Destroy(car);
 		}
